@@ -1,0 +1,7 @@
+namespace MvvmLight
+{
+    public interface IViewInteractive<TViewModel>
+    {
+        TViewModel                DefaultViewModel  { get; set; }
+    }
+}
