@@ -25,10 +25,6 @@ namespace MODIFY1688.Tests
 
     public class RequestTests : IClassFixture<StubFixture>
     {
-        public RequestTests(StubFixture stub)
-        {
-        }
-
         private static MODResponseOrder List(string company, string start, string end, int page = 1, string cookie = "login=seller")
         {
             var request = new MODRequestOrder { Cookie = cookie, sPage = page, logisticsCompany = company, gmtCreateStart = start, gmtCreateEnd = end };
