@@ -74,6 +74,47 @@ namespace MODIFY1688.Tests
         }
 
         [Fact]
+        public void SendMessageRunsEveryHandlerAndThrowsWhatTheyThrew()
+        {
+            var messager = new Messager();
+            var got = new List<string>();
+            messager.Register<string>(m => { throw new InvalidOperationException("first"); });
+            messager.Register<string>(m => got.Add("second " + m));
+            messager.Register<int, string>(m => { throw new InvalidOperationException("func"); });
+
+            var error = Assert.Throws<AggregateException>(() => messager.SendMessage("hi"));
+
+            Assert.Equal("first", error.InnerException.Message);
+            Assert.Equal(new[] { "second hi" }, got);
+            Assert.Equal("func", Assert.Throws<InvalidOperationException>(() => messager.SendMessage<int, string>(5)).Message);
+        }
+
+        [Fact]
+        public void PostMessageGoesOnPastAThrowingHandlerAndHoldsNoLockWhileHandling()
+        {
+            var messager = new Messager();
+            var handling = new ManualResetEventSlim();
+            var sent = new ManualResetEventSlim();
+            var done = new ManualResetEventSlim();
+            messager.Register<string>(m =>
+            {
+                handling.Set();
+                sent.Wait(TimeSpan.FromSeconds(10));
+            });
+            messager.Register<string>(m => { throw new InvalidOperationException(); });
+            messager.Register<string>(m => done.Set());
+
+            messager.PostMessage("hi");
+            Assert.True(handling.Wait(TimeSpan.FromSeconds(10)));
+            var send = new Thread(() => messager.SendMessage(5));
+            send.Start();
+
+            Assert.True(send.Join(TimeSpan.FromSeconds(5)));
+            sent.Set();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+        }
+
+        [Fact]
         public void UnregisterStopsActionsAndFunctions()
         {
             var messager = new Messager();

@@ -75,16 +75,23 @@ namespace MvvmLight.Message
                 Type t = message.GetType();
                 ThreadPool.QueueUserWorkItem(state =>
                 {
+                    Action<object>[] acts = new Action<object>[0];
                     lock (_dictActions)
                     {
                         if (_dictActions.ContainsKey(t))
                         {
-                            foreach (Action<object> act in _dictActions[t])
-                            {
-                                if (act == null) continue;
-                                act.Invoke(message);
-                            }
-
+                            acts = _dictActions[t].ToArray();
+                        }
+                    }
+                    foreach (Action<object> act in acts)
+                    {
+                        if (act == null) continue;
+                        try
+                        {
+                            act.Invoke(message);
+                        }
+                        catch (Exception)
+                        {
                         }
                     }
                 });
@@ -100,15 +107,22 @@ namespace MvvmLight.Message
                 Type t = message.GetType();
                 ThreadPool.QueueUserWorkItem(state =>
                 {
+                    Func<object, object>[] funcs = new Func<object, object>[0];
                     lock (_dictFuncs)
                     {
                         if (_dictFuncs.ContainsKey(t))
                         {
-                            foreach (Func<object, object> func in _dictFuncs[t])
-                            {
-                                action?.Invoke((TReturn)func?.Invoke(message));
-                            }
-
+                            funcs = _dictFuncs[t].ToArray();
+                        }
+                    }
+                    foreach (Func<object, object> func in funcs)
+                    {
+                        try
+                        {
+                            action?.Invoke((TReturn)func?.Invoke(message));
+                        }
+                        catch (Exception)
+                        {
                         }
                     }
                 });
@@ -119,28 +133,39 @@ namespace MvvmLight.Message
         }
         public void SendMessage<TMessage>(TMessage message)
         {
+            List<Exception> errors = new List<Exception>();
             try
             {
                 Type t = message.GetType();
+                Action<object>[] acts = new Action<object>[0];
                 lock (_dictActions)
                 {
                     if (_dictActions.ContainsKey(t))
                     {
-                        foreach (Action<object> act in _dictActions[t])
-                        {
-                            if (act == null) continue;
-                            act.Invoke(message);
-                        }
-
+                        acts = _dictActions[t].ToArray();
+                    }
+                }
+                foreach (Action<object> act in acts)
+                {
+                    if (act == null) continue;
+                    try
+                    {
+                        act.Invoke(message);
+                    }
+                    catch (Exception ex)
+                    {
+                        errors.Add(ex);
                     }
                 }
             }
             catch (Exception)
             {
             }
+            if (errors.Count > 0) throw new AggregateException(errors);
         }
         public TReturn SendMessage<TMessage, TReturn>(TMessage message)
         {
+            Func<object, object>[] funcs = new Func<object, object>[0];
             try
             {
                 Type t = message.GetType();
@@ -148,16 +173,16 @@ namespace MvvmLight.Message
                 {
                     if (_dictFuncs.ContainsKey(t))
                     {
-                        foreach (Func<object, object> func in _dictFuncs[t])
-                        {
-                            return (TReturn)func?.Invoke(message);
-                        }
-
+                        funcs = _dictFuncs[t].ToArray();
                     }
                 }
             }
             catch (Exception)
             {
+            }
+            foreach (Func<object, object> func in funcs)
+            {
+                return (TReturn)func?.Invoke(message);
             }
             return default(TReturn);
         }
