@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 namespace MODIFY1688.Converter
 {
-    public class DataGeidRowNumberConverter : IValueConverter
+    public class DataGridRowNumberConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
