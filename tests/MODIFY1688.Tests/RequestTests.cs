@@ -35,7 +35,7 @@ namespace MODIFY1688.Tests
         [Fact]
         public void ListingReadsEveryFieldOfThePage()
         {
-            var orders = List("OTHER", "2021-06-26", "2021-06-30").OrderItemform;
+            var orders = List("OTHER", "2021-06-26", "2021-06-30").OrderItems;
 
             Assert.Equal(new[] { "1001", "1002" }, orders.Select(o => o.m_LogisticsId));
             Assert.Equal("纯棉T恤", orders[0].m_OrderName);
@@ -48,14 +48,14 @@ namespace MODIFY1688.Tests
         [Fact]
         public void ListingFollowsPageCompanyAndDates()
         {
-            Assert.Equal(new[] { "1004" }, List("OTHER", "2021-06-26", "2021-06-30", 2).OrderItemform.Select(o => o.m_LogisticsId));
-            Assert.Equal(new[] { "1003" }, List("SF", "", "2021-06-30").OrderItemform.Select(o => o.m_LogisticsId));
+            Assert.Equal(new[] { "1004" }, List("OTHER", "2021-06-26", "2021-06-30", 2).OrderItems.Select(o => o.m_LogisticsId));
+            Assert.Equal(new[] { "1003" }, List("SF", "", "2021-06-30").OrderItems.Select(o => o.m_LogisticsId));
         }
 
         [Fact]
         public void ListingWithoutCookieGivesNoOrders()
         {
-            Assert.Null(List("OTHER", "", "", 1, null).OrderItemform);
+            Assert.Null(List("OTHER", "", "", 1, null).OrderItems);
         }
         #endregion
 
@@ -66,7 +66,7 @@ namespace MODIFY1688.Tests
             var request = new MODRequestMainNoAndCorp { Cookie = "login=seller", corpCode = "SF", mailNo = "SF0005", logisticsId = "1005", c_csrf = "token" };
 
             Assert.True(request.Execute().mSuccess);
-            var order = List("SF", "2021-07-01", "").OrderItemform.Single();
+            var order = List("SF", "2021-07-01", "").OrderItems.Single();
             Assert.Equal("1005", order.m_LogisticsId);
             Assert.Equal("SF", order.m_CorpName);
             Assert.Equal("SF0005", order.m_MailNo);

@@ -16,7 +16,7 @@ namespace MODIFY1688.HttpAPIServer
             public string m_MailNo { get; set; }
         }
 
-        public List<OrderItem> OrderItemform { get; set; }
+        public List<OrderItem> OrderItems { get; set; }
 
         public override void SetupResponse()
         {
@@ -30,7 +30,7 @@ namespace MODIFY1688.HttpAPIServer
             var orderNodes = bodyNode?.SelectNodes("li");
             if (orderNodes == null)
                 return;
-            OrderItemform = new List<OrderItem>();
+            OrderItems = new List<OrderItem>();
             foreach (var iter in orderNodes)
             {
                 var wuliu = iter.SelectSingleNode($"div[1]/div/div/span[1]");
@@ -49,7 +49,7 @@ namespace MODIFY1688.HttpAPIServer
                     item.m_LogisticsId = logisticsId.InnerText;
                 if(ordername!=null)
                     item.m_OrderName = ordername.InnerText.Trim();
-                OrderItemform.Add(item);
+                OrderItems.Add(item);
 
             }
         }

@@ -99,7 +99,7 @@ namespace MODIFY1688.ViewModels
             };
             Run(() =>
             {
-                var items = request.Execute().OrderItemform;
+                var items = request.Execute().OrderItems;
                 DispatcherHelper.DefaultDispatcher.CheckInvoke(() =>
                 {
                     Orders.Clear();
