@@ -8,13 +8,12 @@ namespace MODIFY1688.HttpAPIServer
 
         public override void SetupResponse()
         {
-            var buff = Buff;
-            if (string.IsNullOrEmpty(buff))
+            if (string.IsNullOrEmpty(Buff))
             {
                 mSuccess = false;
                 return;
             }
-            mSuccess = buff.Contains("\"success\":true");
+            mSuccess = Buff.Contains("\"success\":true");
         }
     }
 

@@ -20,9 +20,8 @@ namespace MODIFY1688.HttpAPIServer
 
         public override void SetupResponse()
         {
-            var html = Buff;
             HtmlDocument doc = new HtmlDocument();
-            doc.LoadHtml(html);
+            doc.LoadHtml(Buff);
             var rootNode = doc.DocumentNode;
             if (rootNode == null)
                 return;
@@ -33,18 +32,18 @@ namespace MODIFY1688.HttpAPIServer
             OrderItems = new List<OrderItem>();
             foreach (var iter in orderNodes)
             {
-                var wuliu = iter.SelectSingleNode($"div[1]/div/div/span[1]");
-                var corpname = iter.SelectSingleNode($"div[1]/div/div/span[3]");
-                var mailNo = iter.SelectSingleNode($"div[1]/div/div/span[4]");
-                var logisticsId = iter.SelectSingleNode($"div[1]/div/div/span[2]/strong");
-                var ordername = iter.SelectSingleNode($"div[2]/table/tbody/tr/td[1]/table/tbody/tr/td[1]/div/a/text()");
+                var wuliu = iter.SelectSingleNode("div[1]/div/div/span[1]");
+                var corpname = iter.SelectSingleNode("div[1]/div/div/span[3]");
+                var mailNo = iter.SelectSingleNode("div[1]/div/div/span[4]");
+                var logisticsId = iter.SelectSingleNode("div[1]/div/div/span[2]/strong");
+                var ordername = iter.SelectSingleNode("div[2]/table/tbody/tr/td[1]/table/tbody/tr/td[1]/div/a/text()");
                 var item = new OrderItem();
                 if(wuliu!=null)
                     item.m_WuliuDate = wuliu.InnerText.Replace("发货时间：", "");
                 if(corpname!=null)
                     item.m_CorpName = corpname.InnerText;
                 if(mailNo!=null)
-                    item.m_MailNo = mailNo.Attributes[@"data-copytitle"]?.Value;
+                    item.m_MailNo = mailNo.Attributes["data-copytitle"]?.Value;
                 if(logisticsId!=null)
                     item.m_LogisticsId = logisticsId.InnerText;
                 if(ordername!=null)
