@@ -9,7 +9,7 @@ namespace MvvmLight.Message
     /// </summary>
     public class MessagerManager
     {
-        private static Dictionary<string, IMessager> _messagerDict = new Lazy<Dictionary<string, IMessager>>(() => new Dictionary<string, IMessager>()).Value;
+        private static Dictionary<string, IMessager> _messagerDict = new Dictionary<string, IMessager>();
         public static Dictionary<string, IMessager> Messagers { get { return _messagerDict; } }
         /// <summary>
         /// 添加messager，多个ViewModel对应一个messager
