@@ -189,9 +189,6 @@ namespace MvvmLight.Message
         #endregion
 
         #region private method
-
-
-        #region private method
         private void register(Type t, Action<object> act)
         {
             lock (_dictActions)
@@ -230,7 +227,6 @@ namespace MvvmLight.Message
                 }
             }
         }
-        #endregion
         #endregion
 
     }
