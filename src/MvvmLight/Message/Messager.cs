@@ -75,15 +75,7 @@ namespace MvvmLight.Message
                 Type t = message.GetType();
                 ThreadPool.QueueUserWorkItem(state =>
                 {
-                    Action<object>[] acts = new Action<object>[0];
-                    lock (_dictActions)
-                    {
-                        if (_dictActions.ContainsKey(t))
-                        {
-                            acts = _dictActions[t].ToArray();
-                        }
-                    }
-                    foreach (Action<object> act in acts)
+                    foreach (Action<object> act in copyHandlers(_dictActions, t))
                     {
                         if (act == null) continue;
                         try
@@ -107,15 +99,7 @@ namespace MvvmLight.Message
                 Type t = message.GetType();
                 ThreadPool.QueueUserWorkItem(state =>
                 {
-                    Func<object, object>[] funcs = new Func<object, object>[0];
-                    lock (_dictFuncs)
-                    {
-                        if (_dictFuncs.ContainsKey(t))
-                        {
-                            funcs = _dictFuncs[t].ToArray();
-                        }
-                    }
-                    foreach (Func<object, object> func in funcs)
+                    foreach (Func<object, object> func in copyHandlers(_dictFuncs, t))
                     {
                         try
                         {
@@ -137,15 +121,7 @@ namespace MvvmLight.Message
             try
             {
                 Type t = message.GetType();
-                Action<object>[] acts = new Action<object>[0];
-                lock (_dictActions)
-                {
-                    if (_dictActions.ContainsKey(t))
-                    {
-                        acts = _dictActions[t].ToArray();
-                    }
-                }
-                foreach (Action<object> act in acts)
+                foreach (Action<object> act in copyHandlers(_dictActions, t))
                 {
                     if (act == null) continue;
                     try
@@ -169,13 +145,7 @@ namespace MvvmLight.Message
             try
             {
                 Type t = message.GetType();
-                lock (_dictFuncs)
-                {
-                    if (_dictFuncs.ContainsKey(t))
-                    {
-                        funcs = _dictFuncs[t].ToArray();
-                    }
-                }
+                funcs = copyHandlers(_dictFuncs, t);
             }
             catch (Exception)
             {
@@ -189,6 +159,16 @@ namespace MvvmLight.Message
         #endregion
 
         #region private method
+        /// <summary>
+        /// 在锁内复制处理函数，锁外再逐个执行
+        /// </summary>
+        private static T[] copyHandlers<T>(Dictionary<Type, List<T>> dict, Type t)
+        {
+            lock (dict)
+            {
+                return dict.ContainsKey(t) ? dict[t].ToArray() : new T[0];
+            }
+        }
         private void register(Type t, Action<object> act)
         {
             lock (_dictActions)
